@@ -12,6 +12,7 @@ public enum Run_PropsType
     SpeedX2,//速度*2
     ScoreX2,//分数*2
     SpeedSlow,//速度减慢
-    OperationReversed//操作改变
+    OperationReversed,//操作改变
+    Null//not a prop: an obstacle on the track
 
 }

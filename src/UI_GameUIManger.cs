@@ -33,6 +33,7 @@ public class UI_GameUIManger : Cyvotor_ComponentSingletonObject<UI_GameUIManger>
                 Cyvotor_ComponentSingletonObject<UI_StartUI>.instance.Hide();
                 Cyvotor_ComponentSingletonObject<UI_GameUI>.instance.Show();
                 Cyvotor_ComponentSingletonObject<UI_GameOverUI>.instance.Hide();
+                Cyvotor_ComponentSingletonObject<UI_HighScoreUI>.instance.Hide();
                 break;
             // HighScore leaves the start and game-over screens as they are. Its close button
             // advances to GameOver.

@@ -48,13 +48,19 @@ public class UI_GameUI_PropsTimeUI : MonoBehaviour
 	{
 		gameObject.SetActive (true);
 		thisPropActivate = setActivate;
-		// SpeedX2, SpeedSlow and unlisted types keep whatever sprite the row already had.
+		// Unlisted types keep whatever sprite the row already had.
 		switch (setActivate.propsType) {
 		case Run_PropsType.Magnet:
 			propsIconImage.sprite = propsIcon.Magnet;
 			break;
 		case Run_PropsType.JetCans:
 			propsIconImage.sprite = propsIcon.JetCans;
+			break;
+		case Run_PropsType.SpeedX2:
+			propsIconImage.sprite = propsIcon.SpeedX2;
+			break;
+		case Run_PropsType.SpeedSlow:
+			propsIconImage.sprite = propsIcon.SpeedSlow;
 			break;
 		case Run_PropsType.ScoreX2:
 			propsIconImage.sprite = propsIcon.ScoreX2;

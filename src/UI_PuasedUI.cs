@@ -50,7 +50,8 @@ public class UI_PuasedUI : Cyvotor_ComponentSingletonObject<UI_PuasedUI> {
 
 	//回到首页
 	void homeButton_OnClick(GameObject go){
-
+		Hide ();
+		Cyvotor_ComponentSingletonObject<UI_GameUIManger>.instance.HomeButtonEvent();
 	}
 	//继续游戏
 	void resumeButton_OnClick(GameObject go){
