@@ -26,9 +26,8 @@ public class UI_BoostsUI : Cyvotor_ComponentSingletonObject<UI_BoostsUI>
             // Props of type Null get no shop row.
             if (tempProps.propsType != Run_PropsType.Null)
             {
-                UI_BoostsUI_ItemUI tempBoostsUIItemUI = null;
                 GameObject tempBoostsUIItemUIGo = Instantiate(boostsUIItemUI.gameObject, boostsUIItemUIRoot);
-                tempBoostsUIItemUI = tempBoostsUIItemUIGo.GetComponent<UI_BoostsUI_ItemUI>();
+                UI_BoostsUI_ItemUI tempBoostsUIItemUI = tempBoostsUIItemUIGo.GetComponent<UI_BoostsUI_ItemUI>();
                 // Rows are forced to unit scale under the root.
                 tempBoostsUIItemUIGo.transform.localScale = Vector3.one;
                 boostsUIItemUIList.Add(tempBoostsUIItemUI);

@@ -41,7 +41,7 @@ public class UI_BoostsUI_ItemUI : MonoBehaviour
             if (i < thisProp.propsLevel)
                 propLevel[i].color = Color.yellow;
             else
-                propLevel[i].color = new Color(0.5f, 0.5f, 0.5f, 1);
+                propLevel[i].color = Color.grey;
         }
         priceText.text = thisProp.LevelUpPriceString();
     }

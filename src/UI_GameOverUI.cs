@@ -54,7 +54,7 @@ public class UI_GameOverUI : Cyvotor_ComponentSingletonObject<UI_GameOverUI> {
 		playerGoldText.text = PlayerDataManger.inter.gold.ToString ();
 
 		for (int i = 0; i < rankingPlayers.Length; i++) {
-			UI_RankingPlayerUI rpu =  i < rankingPlayers.Length ? rankingPlayers [i]:null;
+			UI_RankingPlayerUI rpu = rankingPlayers [i];
 			if (rpu != null) {
 				int s=PlayerDataManger.inter.GetScoreFromRank (i + 1);
 				if(s != 0){
@@ -66,7 +66,7 @@ public class UI_GameOverUI : Cyvotor_ComponentSingletonObject<UI_GameOverUI> {
 		}
 
 		//角色动画
-		GameObject playerModelUI = Instantiate (Cyvotor_ComponentSingletonObject<Run_GameManger>.instance.getPlayer.playerUIModel) as GameObject;
+		GameObject playerModelUI = Instantiate (Cyvotor_ComponentSingletonObject<Run_GameManger>.instance.getPlayer.playerUIModel);
 		playerModelUI.transform.parent = playerRoot;
 		playerModelUI.transform.localPosition =Vector3.zero;
 		playerModelUI.transform.localScale = Vector3.one;

@@ -50,7 +50,7 @@ public class UI_GameUI : Cyvotor_ComponentSingletonObject<UI_GameUI> {
 	{
 		// Clone a new row only when every pooled row is in use.
 		if (hidePropsTimeUIList.Count <= 0) {
-			GameObject tempGo = Instantiate (assetPropsTimeUI.gameObject, propsTimeUIRoot.transform) as GameObject;
+			GameObject tempGo = Instantiate (assetPropsTimeUI.gameObject, propsTimeUIRoot);
 			UI_GameUI_PropsTimeUI tempUI = tempGo.GetComponent<UI_GameUI_PropsTimeUI> ();
 			tempUI.Hide ();
 			hidePropsTimeUIList.Add (tempUI);
@@ -67,7 +67,7 @@ public class UI_GameUI : Cyvotor_ComponentSingletonObject<UI_GameUI> {
 			UI_GameUI_PropsTimeUI tempUI = propsTimeUIList [i];
 			// Rows are matched by reference, not by value. Only the first matching row goes back
 			// to the pool.
-			if ((object)tempUI.getPropActivate == (object)stopActivate) {
+			if (tempUI.getPropActivate == stopActivate) {
 				tempUI.Hide ();
 				propsTimeUIList.Remove (tempUI);
 				hidePropsTimeUIList.Add (tempUI);

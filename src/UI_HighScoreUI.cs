@@ -30,7 +30,7 @@ public class UI_HighScoreUI : Cyvotor_ComponentSingletonObject<UI_HighScoreUI>
         scoreText.text = Cyvotor_ComponentSingletonObject<Run_GameManger>.instance.getGamingData.getScore.ToString();
         // A new player model is cloned under playerRoot on every Show, at zero offset, unit scale
         // and no rotation.
-        GameObject playerGo = Instantiate(Cyvotor_ComponentSingletonObject<Run_GameManger>.instance.getPlayer.playerUIModel) as GameObject;
+        GameObject playerGo = Instantiate(Cyvotor_ComponentSingletonObject<Run_GameManger>.instance.getPlayer.playerUIModel);
         playerGo.transform.parent = playerRoot;
         playerGo.transform.localPosition = Vector3.zero;
         playerGo.transform.localScale = Vector3.one;

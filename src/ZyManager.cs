@@ -19,7 +19,7 @@ public class ZyManager : MonoBehaviour {
 			// content.
 			activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>{
 				logEx.CallStatic("setDebug",new object[]{true});
-				AndroidJavaClass zy = new AndroidJavaClass("com.veldalio.crosspromotion.ZYCrossPromotion");
+				AndroidJavaClass zy = new AndroidJavaClass(ZYCPClassName);
 				zy.CallStatic("setCurrentContext",new object[]{activity});
 				zy.CallStatic("init");
 				zy.CallStatic("requestExitCP");
@@ -66,7 +66,7 @@ public class ZyManager : MonoBehaviour {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = jc.GetStatic
 			<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass cp = new AndroidJavaClass("com.veldalio.crosspromotion.ZYCrossPromotion");
+			AndroidJavaClass cp = new AndroidJavaClass(ZYCPClassName);
 			activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>{
 				// True means the library handled the back press itself, so no exit prompt is
 				// shown.
@@ -84,13 +84,13 @@ public class ZyManager : MonoBehaviour {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = jc.GetStatic
 			<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass logEx = new AndroidJavaClass(className);
+			AndroidJavaClass javaClass = new AndroidJavaClass(className);
 			// Posted to the UI thread, so this returns before the Java call runs.
 			activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>{
 				if(args != null){
-					logEx.CallStatic(methodName, args);
+					javaClass.CallStatic(methodName, args);
 				}else{
-					logEx.CallStatic(methodName);
+					javaClass.CallStatic(methodName);
 				}
 				
 			}));
@@ -104,11 +104,11 @@ public class ZyManager : MonoBehaviour {
 	private static T CallStaticAndroid<T>(string className, string methodName, object[] args = null){
 		T t = default(T);
 		if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass zy = new AndroidJavaClass(className);
+			AndroidJavaClass javaClass = new AndroidJavaClass(className);
 			if(args != null){
-				t = zy.CallStatic<T>(methodName, args);
+				t = javaClass.CallStatic<T>(methodName, args);
 			}else{
-				t = zy.CallStatic<T>(methodName);
+				t = javaClass.CallStatic<T>(methodName);
 			}
 		}
 		return t;
